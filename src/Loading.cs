@@ -19,7 +19,7 @@ public class Loading : MonoBehaviour {
 	                                    };
 
 	/// <summary>
-	/// Static so the tip moves on with each load. After the last tip it wraps to index 1.
+	/// Static so the tip moves on with each load. After the last tip it wraps to the first.
 	/// </summary>
 	public static int indexTips = 0;
 	
@@ -29,7 +29,7 @@ public class Loading : MonoBehaviour {
 		Resources.UnloadUnusedAssets();
 		System.GC.Collect();
 		if(indexTips >= tips.Length) {
-			indexTips = 1;
+			indexTips = 0;
 		}
 		txtLoading.text = tips[indexTips ++];
 		GameController.loadingSceneToNextScene();

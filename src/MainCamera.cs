@@ -103,7 +103,7 @@ public class MainCamera : Instance<MainCamera>
 		// Used only when useInchSensitivity is set, to turn pixel deltas into inches.
 		inverseDpi = 1.0f/MyScreen.getDpi();
 		stateMachine = new StateMachine<MainCamera>(this);
-		if(MyScreen.qualityLevel == QualityLevel.QUALITY_LOW)
+		if(MyScreen.qualityLevel == QualityLevel.LOW)
 		{
 			 computerDistance = 0.6f;
 		}

@@ -164,6 +164,32 @@ public class Monster : MonoBehaviour {
 	}
 	
 	/// <summary>
+	/// Steps to the next room of the path, the way the rabbit, the girl and the monkey move.
+	/// </summary>
+	protected void walkPath() {
+		preRoomType = currentRoomType;
+		currentRoomType = (RoomType)currentPath[indexOfPath];
+		checkIsGalleryAndOk();
+		
+		// With a gallery lit, MONITOR is skipped.
+		if (isLightedGallery17 || isLightedGallery19) {
+			if(currentRoomType == RoomType.MONITOR) {
+				getNextIndex();
+				currentRoomType = (RoomType)currentPath[indexOfPath];
+				checkIsGalleryAndOk();
+			}
+		}
+		
+		isLightedGallery17 = false;
+		isLightedGallery19 = false;
+
+		refreshPosition();
+
+		// The index is advanced after placing, so indexOfPath always names the next room.
+		getNextIndex();
+	}
+	
+	/// <summary>
 	/// Wraps to the start of the path, except a monkey that is not angry stays on its last room.
 	/// </summary>
 	protected void getNextIndex() {

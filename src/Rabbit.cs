@@ -26,26 +26,7 @@ public class Rabbit : Monster {
 			return;
 		}
 		
-		preRoomType = currentRoomType;
-		currentRoomType = (RoomType)currentPath[indexOfPath];
-		checkIsGalleryAndOk();
-		
-		// With a gallery lit, MONITOR is skipped.
-		if (isLightedGallery17 || isLightedGallery19) {
-			if(currentRoomType == RoomType.MONITOR) {
-				getNextIndex();
-				currentRoomType = (RoomType)currentPath[indexOfPath];
-				checkIsGalleryAndOk();
-			}
-		}
-		
-		isLightedGallery17 = false;
-		isLightedGallery19 = false;
-
-		refreshPosition();
-
-		// The index is advanced after placing, so indexOfPath always names the next room.
-		getNextIndex();
+		walkPath();
 
 		// Reaching the dining room releases the girl, only the first time.
 		if (currentRoomType == RoomType.DINING && !Instance<MonsterController>.instance.girl.isCanMove) {

@@ -31,7 +31,7 @@ public class UIMonitor : UIBase
         // MyScreen must be initialised before its quality level is read.
         MyScreen.init();
 
-        if (MyScreen.qualityLevel == MyScreen.PhoneType.lowType)
+        if (MyScreen.qualityLevel == QualityLevel.LOW)
         {
             isLoadAtStart = false;
         }

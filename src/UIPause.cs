@@ -709,9 +709,9 @@ public class UIPause : UIBase
 				}
 				else if (bt == uiGetter.btnBrightness && Application.loadedLevel == 2)
 				{
-					// back() runs first, then the brightness flag is set.
-					back();
+					// The flag is set before back() shows the playing screen, which reads it.
 					UIPlaying.instance.willShowBrightness = true;
+					back();
 				}
 				break;
 			case PauseType.SHOP:

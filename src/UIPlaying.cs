@@ -395,11 +395,11 @@ public class UIPlaying : UIBase {
 	{
 		strTime.Remove(0, strTime.Length);
 		strTime.Append(Instance<TimeController>.instance.currentTime.ToString());
-		// Hour 11 shows AM and every other hour PM, e.g. 12 gives "12 PM".
+		// The night starts at 11 PM, so hour 11 shows PM and the hours after midnight AM.
 		if(Instance<TimeController>.instance.currentTime == 11)
-			strTime.Append(" AM");
-		else
 			strTime.Append(" PM");
+		else
+			strTime.Append(" AM");
 
 		uiGetter.textTime.text = strTime.ToString();
 	}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// The clown walks on its NavMeshAgent from room to room; doors it passes open for it and track its
+/// room on the way.
+/// </summary>
+public class Clown : Monster {
+	public NavMeshAgent clownNavMeshAgent;
+
+	/// <summary>
+	/// The room centre it walks to, zero while it stands.
+	/// </summary>
+	public Vector3 destination;
+	public RoomType destinationRoom;
+	public bool isToTheDoorSide;
+
+	public override void init() {
+		base.init();
+		destination = Vector3.zero;
+		isToTheDoorSide = false;
+		clownNavMeshAgent.enabled = true;
+	}
+
+	public override void moveToNextRoom() {
+		isLightedGallery17 = false;
+		isLightedGallery19 = false;
+		preRoomType = currentRoomType;
+		RoomType nextRoom = (RoomType)currentPath[indexOfPath];
+		getNextIndex();
+		walkTo(nextRoom);
+	}
+
+	public void toGallery17() {
+		walkTo(RoomType.GALLERY_17);
+	}
+
+	public void toGallery19() {
+		walkTo(RoomType.GALLERY_19);
+	}
+
+	void walkTo(RoomType roomType) {
+		destinationRoom = roomType;
+		isToTheDoorSide = roomType == RoomType.MONITOR;
+		destination = Global.positonInRoom[(int)roomType - 1];
+		clownNavMeshAgent.destination = destination;
+		animation.Play("walk");
+	}
+
+	new void Update() {
+		base.Update();
+		if (destination == Vector3.zero || Vector3.Distance(transform.position, destination) > 0.1f) {
+			return;
+		}
+		destination = Vector3.zero;
+		isToTheDoorSide = false;
+		currentRoomType = destinationRoom;
+		refreshPosition();
+		if (currentRoomType == Instance<MainCamera>.instance.currentRoomType) {
+			reachUserRoom();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum Location
+{
+	LEFT,
+	FORWARD,
+	RIGHT
+}

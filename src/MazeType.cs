@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MazeType
+{
+	B,
+	F,
+	TIC
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum MonsterType
+{
+	CLOWN,
+	GIRL,
+	MONKEY,
+	RABBIT
+}

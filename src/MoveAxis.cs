@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum MoveAxis
+{
+	X_AXIS,
+	Z_AXIS
+}

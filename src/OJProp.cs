@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum OJProp
+{
+	PLIER = 7
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ObjectType
+{
+	B,
+	F,
+	TIC
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum PauseType
+{
+	DIARY,
+	MAP,
+	SETTING,
+	SHOP
+}

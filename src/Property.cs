@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum Property
+{
+	KEY,
+	DOLL,
+	BANANA,
+	PHONE,
+	MASK,
+	REMOTECONTROL,
+	CD
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum State
+{
+	CLICKABLE,
+	UNUSED,
+	USED
+}

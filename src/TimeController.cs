@@ -1,0 +1,92 @@
+using UnityEngine;
+
+/// <summary>
+/// The night's clock and power: the computer's battery drains while the monitor is watched (the
+/// phone's while the phone is used), and the gallery lights are on its switches.
+/// </summary>
+public class TimeController : Instance<TimeController>
+{
+	public static int currentDay = 1;
+
+	/// <summary>
+	/// The hour on the clock; the night starts at 11 PM.
+	/// </summary>
+	public int currentTime = 11;
+	public int batteryNum_Computer = 100;
+	public bool isShouldLight17;
+	public bool isShouldLight19;
+	public bool isUsingPhone;
+
+	public Paper[] diarys;
+	public Paper map;
+
+	float batteryTimer;
+
+	/// <summary>
+	/// A new night: full power, lights off, and the papers not yet collected lie in their places.
+	/// </summary>
+	public void init()
+	{
+		currentTime = 11;
+		batteryNum_Computer = 100;
+		isShouldLight17 = false;
+		isShouldLight19 = false;
+		isUsingPhone = false;
+		batteryTimer = 0;
+		foreach (Paper diary in diarys)
+		{
+			diary.gameObject.SetActiveRecursively(!GameData.diaryList[diary.diaryIndex - 1]);
+		}
+		map.gameObject.SetActiveRecursively(!GameData.mapList[currentDay - 1]);
+	}
+
+	/// <summary>
+	/// A creature standing in a lit gallery is marked, and leaves it.
+	/// </summary>
+	public void refreshLight()
+	{
+		foreach (Monster monster in new Monster[] { Instance<MonsterController>.instance.clown, Instance<MonsterController>.instance.girl,
+			Instance<MonsterController>.instance.monkey, Instance<MonsterController>.instance.rabbit })
+		{
+			monster.isLightedGallery17 = isShouldLight17 && monster.currentRoomType == RoomType.GALLERY_17;
+			monster.isLightedGallery19 = isShouldLight19 && monster.currentRoomType == RoomType.GALLERY_19;
+		}
+	}
+
+	public void refreshDiaryPosition()
+	{
+		foreach (Paper diary in diarys)
+		{
+			diary.refreshPosition();
+		}
+	}
+
+	public void refreshMapPosition()
+	{
+		map.refreshPosition();
+	}
+
+	/// <summary>
+	/// One charge a second while the monitor is watched; at none the monitor goes dark.
+	/// </summary>
+	void Update()
+	{
+		if (!Instance<MainCamera>.instance.stateMachine.isInState(MainCameraStateWatchMonitor.getInstance()))
+		{
+			return;
+		}
+		batteryTimer += Time.deltaTime;
+		if (batteryTimer < 1)
+		{
+			return;
+		}
+		batteryTimer -= 1;
+		int battery = isUsingPhone ? --GameData.batteryNum_Phone : --batteryNum_Computer;
+		UIMonitor.instance.refreshBattery(battery);
+		if (battery <= 0)
+		{
+			Instance<AudioController>.instance.play(AudioType.LACK_OF_POWER);
+			UIMonitor.instance.back();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum Type
+{
+	DIARY,
+	MAP,
+	TICKET
+}

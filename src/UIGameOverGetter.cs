@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIGameOverGetter : MonoBehaviour {
+
+	public MyButton btnContinue;
+	public MyButton btnMainMenu;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIShowTimeGetter : MonoBehaviour {
+
+	public MyText textNight;
+}

@@ -1,0 +1,17 @@
+// Plain stand-in for the Unity engine: a 2D rectangle.
+namespace UnityEngine
+{
+	public struct Rect
+	{
+		public float x, y, width, height;
+
+		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+
+		public float xMin => x;
+		public float xMax => x + width;
+		public float yMin => y;
+		public float yMax => y + height;
+
+		public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
+	}
+}
