@@ -69,7 +69,14 @@ public class Device
 		GUITexture stick = Instance<MainCamera>.instance.mJoystick.guiTexture;
 		Vector2 centre = new Vector2(stick.transform.position.x * Screen.width + stick.pixelInset.x + stick.pixelInset.width / 2,
 			stick.transform.position.y * Screen.height + stick.pixelInset.y + stick.pixelInset.height / 2);
-		move(1, centre, centre + offset, seconds);
+		touch(1, centre, Vector2.zero, TouchPhase.Began);
+		touch(1, centre + offset, offset, TouchPhase.Moved);
+		for (float t = frameTime; t < seconds - frameTime / 2; t += frameTime)
+		{
+			touch(1, centre + offset, Vector2.zero, TouchPhase.Stationary);
+		}
+		touch(1, centre + offset, Vector2.zero, TouchPhase.Ended);
+		Input.SetTouches();
 	}
 
 	void move(int fingerId, Vector2 from, Vector2 to, float seconds)
