@@ -106,7 +106,7 @@ public static class Level
 		monsters.clown = monster<Clown>("Clown", MonsterType.CLOWN, new int[] { 18, 17, 1, 17 }, new int[] { 18, 3, 2, 17 }, 10);
 		monsters.clown.clownNavMeshAgent = monsters.clown.gameObject.AddComponent<NavMeshAgent>();
 		monsters.clown.clownNavMeshAgent.speed = 2;
-		monsters.girl = monster<Girl>("Girl", MonsterType.GIRL, new int[] { 2, 3, 18, 17 }, new int[] { 2, 3, 18, 17 }, 8);
+		monsters.girl = monster<Girl>("Girl", MonsterType.GIRL, new int[] { 3, 18, 17, 18 }, new int[] { 3, 18, 17, 18 }, 8);
 		monsters.monkey = monster<Monkey>("Monkey", MonsterType.MONKEY, new int[] { 5, 2, 3, 2 }, new int[] { 5, 2, 3, 2 }, 15);
 		monsters.rabbit = monster<Rabbit>("Rabbit", MonsterType.RABBIT, new int[] { 20, 7, 20, 5 }, new int[] { 5, 2, 3 }, 12);
 		monsters.noHeadMan = make("NoHeadMan", Vector3.zero, null).AddComponent<NoHeadMan>();
@@ -252,6 +252,7 @@ public static class Level
 		T monster = solid<T>(name, Global.positonInRoom[firstPath[0] - 1], new Vector3(0.8f, 2, 0.8f), null);
 		monster.gameObject.AddComponent<Animation>();
 		monster.monsterType = type;
+		monster.currentRoomType = (RoomType)firstPath[0];
 		monster.firstPath = firstPath;
 		monster.secondPath = secondPath;
 		monster.startTime = startTime;

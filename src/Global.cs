@@ -54,8 +54,8 @@ public class Global
 	};
 	public static float cameraFieldOfView_born = 60;
 
-	public static Vector3[] cameraPosition_Bed = new Vector3[] { new Vector3(2, 0.5f, -6.5f), new Vector3(6, 0.5f, -6.5f) };
-	public static Vector3[] cameraRotation_Bed = new Vector3[] { Vector3.zero, Vector3.zero };
+	public static Vector3[] cameraPosition_Bed = new Vector3[] { new Vector3(2, 0.9f, -7.3f), new Vector3(6, 0.9f, -7.3f) };
+	public static Vector3[] cameraRotation_Bed = new Vector3[] { new Vector3(30, 0, 0), new Vector3(30, 0, 0) };
 
 	public static Vector3 cameraPosition_Tree = new Vector3(6, 1, 6);
 	public static Vector3 cameraRotation_Tree = new Vector3(0, 225, 0);
