@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A thing in the level the player taps: a tap that begins this frame is cast from the player camera,
-/// and a hit on this object's collider counts while the player stands within clickableDistance of it.
+/// A thing in the level the player taps: a tap that begins this frame off the GUI is cast from the
+/// player camera, and a hit on this object's collider counts while the player stands within
+/// clickableDistance of it.
 /// </summary>
 public abstract class ClickableObject : MonoBehaviour
 {
@@ -41,6 +42,11 @@ public abstract class ClickableObject : MonoBehaviour
 
 	private void checkClick(Vector3 screenPos)
 	{
+		GUIElement gui = Instance<MainCamera>.instance.guiLayer.HitTest(screenPos);
+		if (gui != null && !Global.isIgnoreInput(gui.name))
+		{
+			return;
+		}
 		Camera camera = Instance<MainCamera>.instance.camera;
 		RaycastHit hit;
 		if (collider != null && collider.enabled && collider.Raycast(camera.ScreenPointToRay(screenPos), out hit, camera.farClipPlane)

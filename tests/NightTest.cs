@@ -23,6 +23,7 @@ public abstract class NightTest
 		MyScreen.isInit = false;
 		TimeController.currentDay = 1;
 		Loading.indexTips = 0;
+		Random.seed = 7;
 		device = Device.start();
 	}
 
