@@ -53,6 +53,7 @@ public class Clown : Monster {
 		}
 		destination = Vector3.zero;
 		isToTheDoorSide = false;
+		clownNavMeshAgent.Stop();
 		currentRoomType = destinationRoom;
 		refreshPosition();
 		if (currentRoomType == Instance<MainCamera>.instance.currentRoomType) {
