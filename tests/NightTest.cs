@@ -15,9 +15,17 @@ public abstract class NightTest
 
 	protected NightTest()
 	{
-		PlayerLoop.Reset();
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "night-test-prefs.txt");
 		File.Delete(PlayerPrefs.path);
+		restart();
+	}
+
+	/// <summary>
+	/// Starts the program again, keeping what was saved.
+	/// </summary>
+	protected void restart()
+	{
+		PlayerLoop.Reset();
 		typeof(GameController).GetField("isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		typeof(Platform).GetField("isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		MyScreen.isInit = false;
@@ -25,6 +33,32 @@ public abstract class NightTest
 		Loading.indexTips = 0;
 		Random.seed = 7;
 		device = Device.start();
+	}
+
+	/// <summary>
+	/// Puts a prop in the save, to be loaded when the night starts.
+	/// </summary>
+	protected void own(Property property)
+	{
+		PlayerPrefs.SetInt("property" + (int)property, 1);
+	}
+
+	protected void openTray()
+	{
+		if (!UIPlaying.instance.isPropsShowing)
+		{
+			tap(UIPlaying.instance.uiGetter.btnProps_Direction);
+			device.wait(1.1f);
+		}
+	}
+
+	protected string tip
+	{
+		get
+		{
+			MyText text = Instance<TutorialController>.instance.textTip;
+			return text.gameObject.activeInHierarchy ? text.text : null;
+		}
 	}
 
 	protected MainCamera player { get { return Instance<MainCamera>.instance; } }
