@@ -123,6 +123,8 @@ public static class Level
 				field.SetValue(audio, audio.gameObject.AddComponent<AudioSource>());
 			}
 		}
+		audio.audioRaido.loop = true;
+		audio.audioElec.loop = true;
 
 		buildPlayer();
 		buildMaze(game);
