@@ -28,6 +28,7 @@ public abstract class NightTest
 		PlayerLoop.Reset();
 		typeof(GameController).GetField("isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		typeof(Platform).GetField("isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		typeof(MainCamera).GetField("computerDistance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0.5f);
 		MyScreen.isInit = false;
 		TimeController.currentDay = 1;
 		Loading.indexTips = 0;
