@@ -20,7 +20,7 @@ public class EngineRuleTests : NightTest
 		Counting a = new Counting();
 		Counting b = new Counting();
 		machine.initState(null);
-		Assert.False(machine.isInState(null) == false);
+		Assert.True(machine.isInState(null));
 		machine.initState(a);
 		machine.changeState(a);
 		Assert.Equal(1, a.entered);

@@ -32,6 +32,8 @@ public abstract class NightTest
 		MyScreen.isInit = false;
 		TimeController.currentDay = 1;
 		Loading.indexTips = 0;
+		UIPause.pauseType = PauseType.DIARY;
+		UIPause.shopType = ShopType.PROPS;
 		Random.seed = 7;
 		device = Device.start();
 	}
