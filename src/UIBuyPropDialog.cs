@@ -70,11 +70,7 @@ public class UIBuyPropDialog : UIBase {
 			}
 			Property property = UIPause.propertyOrderInShop[index];
 			Platform.addTicketCount(-1);
-			if(GameData.properyList[(int)property] <= 0)
-			{
-				GameController.propertys.Add(property);
-			}
-			GameData.properyList[(int)property] ++;
+			Instance<GameStateController>.instance.ojPropList[(int)property].setPropVisible();
 			GameData.saveAllData();
 			Platform.flurryEventPropsBuy((int)property);
 			Instance<UISwitcher>.instance.backToLastUI();
