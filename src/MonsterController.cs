@@ -22,7 +22,7 @@ public class MonsterController : Instance<MonsterController>
 		noHeadMan.init();
 	}
 
-	Monster[] getMonsters()
+	public Monster[] getMonsters()
 	{
 		return new Monster[] { clown, girl, monkey, rabbit };
 	}

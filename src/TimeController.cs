@@ -45,8 +45,7 @@ public class TimeController : Instance<TimeController>
 	/// </summary>
 	public void refreshLight()
 	{
-		foreach (Monster monster in new Monster[] { Instance<MonsterController>.instance.clown, Instance<MonsterController>.instance.girl,
-			Instance<MonsterController>.instance.monkey, Instance<MonsterController>.instance.rabbit })
+		foreach (Monster monster in Instance<MonsterController>.instance.getMonsters())
 		{
 			monster.isLightedGallery17 = isShouldLight17 && monster.currentRoomType == RoomType.GALLERY_17;
 			monster.isLightedGallery19 = isShouldLight19 && monster.currentRoomType == RoomType.GALLERY_19;
