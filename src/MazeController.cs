@@ -47,6 +47,9 @@ public class MazeController : Instance<MazeController> {
 		if (maze == null) {
 			return;
 		}
+		foreach (MazeDoor door in maze.GetComponentsInChildren<MazeDoor>(true)) {
+			door.CancelInvoke();
+		}
 		maze.hide();
 		Instance<FactoryController>.instance.recycle((ObjectType)maze.mazeType, maze.gameObject);
 	}

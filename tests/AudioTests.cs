@@ -29,6 +29,18 @@ public class AudioTests : NightTest
 	}
 
 	[Fact]
+	public void ASoundStartedBeforeThePauseEndsDuringIt()
+	{
+		play();
+		audio.play(AudioType.CRY);
+		tap(UIPlaying.instance.uiGetter.btnOptions);
+		Assert.Equal(0, Time.timeScale);
+		device.wait(1.1f);
+		Assert.False(audio.isPlaying(AudioType.CRY));
+		Assert.False(audio.audioClickButton.isPlaying);
+	}
+
+	[Fact]
 	public void TheRadioIsMusicAndOnlyItsOwnKindsAreReportedOrStopped()
 	{
 		play();

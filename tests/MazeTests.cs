@@ -85,4 +85,27 @@ public class MazeTests : NightTest
 		Assert.False(mazes.currentMaze.clown.gameObject.activeInHierarchy);
 		Assert.Equal(player.transform.position, player.transCameraRotation.position);
 	}
+
+	[Fact]
+	public void LeavingRightAfterCrossingAMazeDoorLeavesNothingPending()
+	{
+		enterMaze();
+		device.stick(new Vector2(0, 60), 0.4f);
+		tap(door("DoorB"));
+		device.wait(0.3f);
+		device.stick(new Vector2(0, 60), 1.2f);
+		device.wait(1.6f);
+		device.stick(new Vector2(0, 60), 2.2f);
+		tap(door("DoorF"));
+		device.wait(0.3f);
+		for (int i = 0; i < 60 && mazes.getCurrentMazeType() != MazeType.TIC; i++)
+		{
+			device.stick(new Vector2(0, 60), 0.1f);
+		}
+		device.stick(new Vector2(0, 60), 1);
+		Assert.True(door("DoorF").IsInvoking("hidePreMaze"));
+		tap(door("ExitDoorTIC"));
+		Assert.Equal(RoomType.GALLERY_17, player.currentRoomType);
+		device.wait(2);
+	}
 }

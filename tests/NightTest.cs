@@ -9,15 +9,27 @@ using Xunit;
 /// Each test starts the night on a fresh device: the engine and the game's statics reset, an empty
 /// save, and the scenes of the example.
 /// </summary>
-public abstract class NightTest
+public abstract class NightTest : System.IDisposable
 {
 	protected Device device;
+	readonly TextWriter console = System.Console.Out;
+	readonly StringWriter log = new StringWriter();
 
 	protected NightTest()
 	{
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "night-test-prefs.txt");
 		File.Delete(PlayerPrefs.path);
+		System.Console.SetOut(log);
 		restart();
+	}
+
+	/// <summary>
+	/// The engine logs a script's exception and goes on; a test fails on it all the same.
+	/// </summary>
+	public void Dispose()
+	{
+		System.Console.SetOut(console);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	/// <summary>

@@ -33,7 +33,7 @@ namespace UnityEngine
 			{
 				if (c.destroyed) continue;
 				if (c is Animation a) a.Advance(Time.deltaTime);
-				else if (c is AudioSource s) s.Advance(Time.deltaTime);
+				else if (c is AudioSource s) s.Advance(deltaTime);
 				else if (c is NavMeshAgent n) n.Advance(Time.deltaTime);
 			}
 			Broadcast("LateUpdate");
@@ -126,7 +126,14 @@ namespace UnityEngine
 		{
 			if (!(c is MonoBehaviour)) return;
 			MethodInfo m = Find(c.GetType(), message, arg == null ? 0 : 1);
-			m?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, arg == null ? null : new[] { arg }, null);
+			Call(m, c, arg == null ? null : new[] { arg });
+		}
+
+		// A script's exception is logged and the loop goes on, as in the engine.
+		static void Call(MethodInfo m, Component c, object[] args)
+		{
+			try { m?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null); }
+			catch (System.Exception e) { Debug.LogException(e); }
 		}
 
 		static MethodInfo Find(System.Type type, string name, int args)
@@ -172,7 +179,7 @@ namespace UnityEngine
 				if (!invokes.Remove(i) || i.target.destroyed) continue;
 				MethodInfo m = Find(i.target.GetType(), i.method, 0);
 				if (m == null) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
-				else m.Invoke(i.target, BindingFlags.DoNotWrapExceptions, null, null, null);
+				else Call(m, i.target, null);
 			}
 		}
 
