@@ -22,11 +22,15 @@ public class Clown : Monster {
 	}
 
 	public override void moveToNextRoom() {
-		isLightedGallery17 = false;
-		isLightedGallery19 = false;
 		preRoomType = currentRoomType;
 		RoomType nextRoom = (RoomType)currentPath[indexOfPath];
 		getNextIndex();
+		if ((isLightedGallery17 || isLightedGallery19) && nextRoom == RoomType.MONITOR) {
+			nextRoom = (RoomType)currentPath[indexOfPath];
+			getNextIndex();
+		}
+		isLightedGallery17 = false;
+		isLightedGallery19 = false;
 		walkTo(nextRoom);
 	}
 
@@ -55,6 +59,8 @@ public class Clown : Monster {
 		isToTheDoorSide = false;
 		clownNavMeshAgent.Stop();
 		currentRoomType = destinationRoom;
+		timer = 0;
+		getStayTime();
 		refreshPosition();
 		if (currentRoomType == Instance<MainCamera>.instance.currentRoomType) {
 			reachUserRoom();

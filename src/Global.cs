@@ -57,11 +57,11 @@ public class Global
 	public static Vector3[] cameraPosition_Bed = new Vector3[] { new Vector3(2, 0.9f, -7.3f), new Vector3(6, 0.9f, -7.3f) };
 	public static Vector3[] cameraRotation_Bed = new Vector3[] { new Vector3(30, 0, 0), new Vector3(30, 0, 0) };
 
-	public static Vector3 cameraPosition_Tree = new Vector3(6, 1, 6);
+	public static Vector3 cameraPosition_Tree = new Vector3(6.8f, 1, 6.8f);
 	public static Vector3 cameraRotation_Tree = new Vector3(0, 225, 0);
 	public static float cameraFieldOfView_Tree = 45;
 
-	public static Vector3 cameraPosition_Closet = new Vector3(14.5f, 0.6f, 14.5f);
+	public static Vector3 cameraPosition_Closet = new Vector3(14.5f, 0.6f, 13.7f);
 
 	/// <summary>
 	/// Within 0.5 of MainCamera's computerPos, where the walk to the computer ends.

@@ -24,7 +24,7 @@ public class HidingTests : NightTest
 	}
 
 	[Fact]
-	public void TheCupboardHidesOnlyInTheMonitorRoomAndFreezesThePlayer()
+	public void TheCupboardHidesOnlyInTheMonitorRoomFreezesThePlayerAndATapGetsOut()
 	{
 		play();
 		Box box = Device.FindAll<Box>()[0];
@@ -41,13 +41,13 @@ public class HidingTests : NightTest
 		Assert.Equal(Global.cameraPosition_Closet, player.transCameraRotation.position);
 
 		device.wait(1);
-		box.onClick(box.transform.position);
+		tap(box);
 		Assert.True(isIn(MainCameraStateIdle.getInstance()));
 		Assert.False(player.isFreezePosition || player.isFreezeRotation);
 	}
 
 	[Fact]
-	public void TheTreeHidesOnlyInTheDiningRoom()
+	public void TheTreeHidesOnlyInTheDiningRoomAndATapOnItGetsOut()
 	{
 		play();
 		HideTree tree = Device.FindAll<HideTree>()[0];
@@ -60,6 +60,11 @@ public class HidingTests : NightTest
 		device.wait(0.7f);
 		Assert.True(isIn(MainCameraStateHideInTree.getInstance()));
 		Assert.Equal(Global.cameraFieldOfView_Tree, player.camera.fieldOfView);
+
+		tap(tree);
+		device.wait(0.7f);
+		Assert.True(isIn(MainCameraStateIdle.getInstance()));
+		Assert.Equal(player.transform.position, player.transCameraRotation.position);
 	}
 
 	[Fact]

@@ -60,6 +60,20 @@ public class MonitorTests : NightTest
 	}
 
 	[Fact]
+	public void TheClownInALitGalleryDoesNotComeToTheMonitorRoom()
+	{
+		watchMonitor();
+		device.wait(12);
+		Clown clown = monsters.clown;
+		Assert.Equal(RoomType.GALLERY_17, clown.currentRoomType);
+		tap(view.btnCameras[7]);
+		tap(view.btnGalleryLight17);
+		device.frame();
+		Assert.NotEqual(RoomType.MONITOR, clown.destinationRoom);
+		Assert.False(clown.isToTheDoorSide);
+	}
+
+	[Fact]
 	public void TheLiftButtonRestartsTheLiftTimeAndCancelsTheRabbit()
 	{
 		watchMonitor();

@@ -157,6 +157,8 @@ public class MonsterTests : NightTest
 		Assert.Equal(RoomType.GALLERY_17, clown.currentRoomType);
 		Assert.Equal(Vector3.zero, clown.destination);
 		Assert.Equal(Global.clownPositionInRoom[7], clown.transform.position);
+		Assert.Equal(Global.clownStayTime[16, 0], clown.moveIntervalTime);
+		Assert.True(clown.timer < 4);
 	}
 
 	[Fact]
