@@ -74,7 +74,7 @@ public static class Level
 			door.roomType_Side_1 = d.side1;
 			door.roomType_Side_2 = d.side2;
 			door.moveAxis = d.axis;
-			door.isFreeze = i == 14 || i == 18;
+			door.isFreeze = i == 9 || i == 14 || i == 18;
 			game.doorList[i] = door;
 		}
 		solid<Bed>("Bed1", new Vector3(2, 0.3f, -6.5f), new Vector3(1.5f, 0.6f, 2), scene).numBed = 1;
@@ -95,7 +95,7 @@ public static class Level
 		time.map = paper("Map", Type.MAP, 1, new Vector3(10, 0.3f, 2), null);
 		Renderer mapRenderer = time.map.gameObject.AddComponent<Renderer>();
 		time.map.gameObject.AddComponent<ObjectFlash>().flashRenders = new Renderer[] { mapRenderer };
-		paper("Ticket", Type.TICKET, 1, new Vector3(2, 0.3f, 2), null);
+		time.ticket = paper("Ticket", Type.TICKET, 1, new Vector3(2, 0.3f, 2), null);
 
 		game.ojPropList = new PropsBase[8];
 		for (int i = 0; i < props.Length; i++)

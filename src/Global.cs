@@ -24,6 +24,11 @@ public class Global
 	};
 
 	/// <summary>
+	/// Seconds of play an hour of the night lasts.
+	/// </summary>
+	public static float timeOfOneHour = 60;
+
+	/// <summary>
 	/// Seconds allowed between two presses of the lift button, per night.
 	/// </summary>
 	public static float[] timeToPressLift = new float[] { 60, 55, 50, 45, 40, 35, 30 };

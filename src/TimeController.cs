@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The night's clock and power: the computer's battery drains while the monitor is watched (the
-/// phone's while the phone is used), and the gallery lights are on its switches.
+/// The night's clock and power: an hour passes each Global.timeOfOneHour seconds from 11 PM to
+/// 6 AM, when the night is survived; the computer's battery drains while the monitor is watched
+/// (the phone's while the phone is used), and the gallery lights are on its switches.
 /// </summary>
 public class TimeController : Instance<TimeController>
 {
@@ -19,8 +20,10 @@ public class TimeController : Instance<TimeController>
 
 	public Paper[] diarys;
 	public Paper map;
+	public Paper ticket;
 
 	float batteryTimer;
+	float clockTimer;
 
 	/// <summary>
 	/// A new night: full power, lights off, and the papers not yet collected lie in their places.
@@ -33,11 +36,14 @@ public class TimeController : Instance<TimeController>
 		isShouldLight19 = false;
 		isUsingPhone = false;
 		batteryTimer = 0;
+		clockTimer = 0;
 		foreach (Paper diary in diarys)
 		{
 			diary.gameObject.SetActiveRecursively(!GameData.diaryList[diary.diaryIndex - 1]);
 		}
 		map.gameObject.SetActiveRecursively(!GameData.mapList[currentDay - 1]);
+		ticket.gameObject.SetActiveRecursively(!GameData.ticketList[ticket.diaryIndex - 1]);
+		Instance<GameStateController>.instance.getDoor(18).isFreeze = !GameData.mapList[2];
 	}
 
 	/// <summary>
@@ -66,10 +72,28 @@ public class TimeController : Instance<TimeController>
 	}
 
 	/// <summary>
-	/// One charge a second while the monitor is watched; at none the monitor goes dark.
+	/// The clock runs while the night plays; at 6 AM the next night begins, as through the ending
+	/// door. One charge a second while the monitor is watched; at none the monitor goes dark.
 	/// </summary>
 	void Update()
 	{
+		if (!Instance<GameStateController>.instance.isPauseGame && (clockTimer += Time.deltaTime) >= Global.timeOfOneHour)
+		{
+			clockTimer -= Global.timeOfOneHour;
+			currentTime = currentTime % 12 + 1;
+			UIPlaying.instance.updateTime();
+			if (currentTime == 6)
+			{
+				if (Instance<MainCamera>.instance.isInMaze)
+				{
+					Instance<GameStateController>.instance.exitMaze();
+				}
+				Platform.flurryEventDaysSuccess(currentDay);
+				currentDay++;
+				Instance<GameStateController>.instance.stateMachine.changeState(GameStateSwitchDay.getInstance());
+				return;
+			}
+		}
 		if (!Instance<MainCamera>.instance.stateMachine.isInState(MainCameraStateWatchMonitor.getInstance()))
 		{
 			return;

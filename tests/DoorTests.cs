@@ -78,11 +78,15 @@ public class DoorTests : NightTest
 	}
 
 	[Fact]
-	public void TheEndingDoorEndsTheSeventhNight()
+	public void TheEndingDoorStaysShutUntilItEndsTheSeventhNight()
 	{
-		TimeController.currentDay = 7;
 		play();
 		standAt(new Vector3(-4, 0, 14.5f), RoomType.GALLERY_18, 0);
+		tap(door(9));
+		device.wait(0.5f);
+		Assert.False(door(9).animation.isPlaying);
+
+		TimeController.currentDay = 7;
 		tap(door(9));
 		Assert.True(GameData.isEnding);
 		Assert.True(called("flurryEventEnding(8)"));

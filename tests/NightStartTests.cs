@@ -43,4 +43,23 @@ public class NightStartTests : NightTest
 		device.wait(1.6f);
 		Assert.True(called("hideFakeLoading()"));
 	}
+
+	[Fact]
+	public void ANightPlayedTo6AMStartsTheNextThroughItsIntro()
+	{
+		play();
+		standAt(new Vector3(5, 0, -5), RoomType.BEDROOM_1, 150);
+		tap(Device.FindAll<Bed>().Find(b => b.numBed == 2));
+		device.wait(Global.timeOfOneHour);
+		Assert.Equal("12 AM", UIPlaying.instance.uiGetter.textTime.text);
+		device.wait(Global.timeOfOneHour * 6 - 0.5f);
+		Assert.Equal(UIShowTime.instance, currentUI);
+		Assert.Equal("NIGHT 2", UIShowTime.instance.uiGetter.textNight.text);
+		Assert.True(called("flurryEventDaysSuccess(1)"));
+		device.wait(3);
+		Assert.Equal(UIPlaying.instance, currentUI);
+		Assert.Equal("11 PM", UIPlaying.instance.uiGetter.textTime.text);
+		Assert.True(called("flurryEventDaysPlay(2)"));
+		Assert.True(isIn(MainCameraStateIdle.getInstance()));
+	}
 }

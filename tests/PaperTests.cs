@@ -27,7 +27,7 @@ public class PaperTests : NightTest
 	}
 
 	[Fact]
-	public void TheMapOfTheThirdNightOpensTheTopRoomDoor()
+	public void TheMapOfTheThirdNightOpensTheTopRoomDoorForTheNightsAfter()
 	{
 		TimeController.currentDay = 3;
 		play();
@@ -40,10 +40,15 @@ public class PaperTests : NightTest
 		Assert.Null(UIPause.instance.uiGetter.imgMaps[0]);
 		Assert.False(game.getDoor(18).isFreeze);
 		Assert.True(called("flurryEventCollectMap(3)"));
+
+		restart();
+		TimeController.currentDay = 4;
+		play();
+		Assert.False(game.getDoor(18).isFreeze);
 	}
 
 	[Fact]
-	public void ATicketAddsToTheHostsCountShownForTwoSeconds()
+	public void ATicketAddsToTheHostsCountShownForTwoSecondsAndIsGoneAfterARestart()
 	{
 		play();
 		standAt(new Vector3(2, 0, 3.5f), RoomType.DINING, 180);
@@ -54,5 +59,9 @@ public class PaperTests : NightTest
 		Assert.True(UIPlaying.instance.uiGetter.textTicketCount.gameObject.activeInHierarchy);
 		device.wait(2.1f);
 		Assert.False(UIPlaying.instance.uiGetter.textTicketCount.gameObject.activeInHierarchy);
+
+		restart();
+		play();
+		Assert.False(Instance<TimeController>.instance.ticket.gameObject.active);
 	}
 }
