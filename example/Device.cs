@@ -150,12 +150,12 @@ public class Device
 		{
 			if (!string.IsNullOrEmpty(text.text))
 			{
-				s.AppendFormat("text \"{0}\" at {1}\n", text.text, pixel(text.transform.position));
+				s.AppendFormat("text \"{0}\" at {1}\n", text.text, pixel(text.transform.position + (Vector3)new Vector2(text.pixelOffset.x / Screen.width, text.pixelOffset.y / Screen.height)));
 			}
 		}
 		foreach (MyButton button in FindAll<MyButton>())
 		{
-			s.AppendFormat("button {0} at {1}\n", button.name, pixel(button.getCenterPos()));
+			s.AppendFormat("button {0} at {1} showing {2}\n", button.name, pixel(button.getCenterPos()), button.guiTexture.texture.name);
 		}
 		if (Instance<MainCamera>.instance != null)
 		{

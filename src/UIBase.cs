@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A screen built from the view asset named prefabName. The view is made at Start when isLoadAtStart,
-/// else at its first show, and is destroyed again on hide when isLoadAtStart is false.
+/// else at its first show, and is destroyed again on hide when isLoadAtStart is false. The screen's
+/// own object is active only while it shows.
 /// </summary>
 public class UIBase : MonoBehaviour
 {
@@ -16,9 +17,13 @@ public class UIBase : MonoBehaviour
 
 	protected void Start()
 	{
-		if (isLoadAtStart && internalGetUIGetter() == null)
+		if (internalGetUIGetter() == null)
 		{
-			createUI();
+			if (isLoadAtStart)
+			{
+				createUI();
+			}
+			gameObject.active = false;
 		}
 	}
 
@@ -65,6 +70,7 @@ public class UIBase : MonoBehaviour
 
 	public virtual void show()
 	{
+		gameObject.active = true;
 		if (internalGetUIGetter() == null)
 		{
 			createUI();
@@ -78,6 +84,7 @@ public class UIBase : MonoBehaviour
 
 	public virtual void hide()
 	{
+		gameObject.active = false;
 		MonoBehaviour uiGetter = internalGetUIGetter();
 		if (uiGetter == null)
 		{

@@ -713,6 +713,7 @@ public class UIPause : UIBase
 					UIPlaying.instance.willShowBrightness = true;
 					back();
 				}
+				GameData.saveAllData();
 				break;
 			case PauseType.SHOP:
 				if (bt == uiGetter.btnToProps)

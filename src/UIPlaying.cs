@@ -103,6 +103,7 @@ public class UIPlaying : UIBase {
 				if(Vector3.SqrMagnitude(Instance<MainCamera>.instance.transform.position - door.transform.position) < door.clickableDistance * door.clickableDistance)
 				{
 					door.open();
+					door.isFreeze = false;
 
 					reduceOnePorp(Property.KEY);
 					// Opening the door doubles the computer battery, capped at 99, e.g. 60 becomes

@@ -141,4 +141,15 @@ public class MonitorTests : NightTest
 		Assert.False(view.imgSnowFlake_1.gameObject.activeInHierarchy);
 		Assert.False(Instance<AudioController>.instance.audioSnowFlake.isPlaying);
 	}
+
+	[Fact]
+	public void TheStaticStaysSilentWhileTheMonitorIsClosed()
+	{
+		play();
+		for (int i = 0; i < 1200; i++)
+		{
+			device.frame();
+			Assert.False(Instance<AudioController>.instance.audioSnowFlake.isPlaying);
+		}
+	}
 }

@@ -56,7 +56,7 @@ public class PauseTests : NightTest
 	}
 
 	[Fact]
-	public void TheSettingsSwitchMusicSoundAndNotificationsAndShowTheCredits()
+	public void TheSettingsSwitchMusicSoundAndNotificationsKeptAfterARestartAndShowTheCredits()
 	{
 		pause();
 		tap(view.btnSettingOption);
@@ -77,6 +77,10 @@ public class PauseTests : NightTest
 		Assert.False(GameData.isMusicOn);
 		tap(view.btnExitCredits);
 		Assert.False(view.ojCredits.activeInHierarchy);
+
+		restart();
+		play();
+		Assert.False(GameData.isMusicOn || GameData.isSoundOn || GameData.isNotification);
 	}
 
 	[Fact]

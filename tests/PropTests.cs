@@ -23,12 +23,19 @@ public class PropTests : NightTest
 		Assert.True(button(Property.KEY).gameObject.activeInHierarchy);
 		Assert.Equal("1", UIPlaying.instance.uiGetter.textPropsCount[(int)Property.KEY].text);
 		Assert.Equal(State.UNUSED, key.state);
+		Assert.True(UIPlaying.instance.uiGetter.btnShop.getCenterPos().x > button(Property.KEY).getCenterPos().x + 0.2f);
+		GUIText count = UIPlaying.instance.uiGetter.textPropsCount[(int)Property.KEY].guiText;
+		Assert.InRange(count.transform.position.y * Screen.height + count.pixelOffset.y, 0, 70);
 
 		device.wait(1);
-		tap(UIPlaying.instance.uiGetter.btnProps_Direction);
+		MyButton arrow = UIPlaying.instance.uiGetter.btnProps_Direction;
+		tap(arrow);
 		Assert.False(UIPlaying.instance.isPropsShowing);
 		device.wait(1.1f);
 		Assert.False(button(Property.KEY).gameObject.activeInHierarchy);
+		Assert.NotEqual(arrow.activatedTexture, arrow.guiTexture.texture);
+		openTray();
+		Assert.Equal(arrow.activatedTexture, arrow.guiTexture.texture);
 	}
 
 	[Fact]
@@ -66,6 +73,12 @@ public class PropTests : NightTest
 		Assert.True(game.getDoor(14).animation.isPlaying);
 		Assert.Equal(60, Instance<TimeController>.instance.batteryNum_Computer);
 		Assert.Equal(0, GameData.properyList[(int)Property.KEY]);
+
+		device.wait(7);
+		Instance<TutorialController>.instance.isClickElec = true;
+		tap(game.getDoor(14));
+		device.wait(0.5f);
+		Assert.True(game.getDoor(14).animation.isPlaying);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
-// Plain stand-in for the Unity engine: plays named clips; clips are art, so every clip is blank and 1 s long.
+// Plain stand-in for the Unity engine: plays named clips; clips are art, so every clip is blank and
+// clipLength long (1 s unless a view sets it).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,12 +8,14 @@ namespace UnityEngine
 	{
 		readonly List<AnimationState> states = new List<AnimationState>();
 
+		public float clipLength { get; set; } = 1;
+
 		public AnimationState this[string name]
 		{
 			get
 			{
 				AnimationState s = states.Find(x => x.name == name);
-				if (s == null) states.Add(s = new AnimationState(name));
+				if (s == null) states.Add(s = new AnimationState(name, this));
 				return s;
 			}
 		}
@@ -50,6 +53,7 @@ namespace UnityEngine
 		internal override void CopyFrom(Component source)
 		{
 			base.CopyFrom(source);
+			clipLength = ((Animation)source).clipLength;
 			foreach (var s in ((Animation)source).states) this[s.name].speed = s.speed;
 		}
 	}

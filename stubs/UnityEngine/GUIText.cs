@@ -4,11 +4,13 @@ namespace UnityEngine
 	public class GUIText : GUIElement
 	{
 		public string text { get; set; }
+		public Vector2 pixelOffset { get; set; }
 
 		internal override void CopyFrom(Component source)
 		{
 			base.CopyFrom(source);
 			text = ((GUIText)source).text;
+			pixelOffset = ((GUIText)source).pixelOffset;
 		}
 	}
 }
