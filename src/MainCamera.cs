@@ -730,7 +730,7 @@ public class MainCamera : Instance<MainCamera>
 		rigidbody.useGravity = false;
 		rigidbody.constraints = RigidbodyConstraints.None;
 		rigidbody.constraints = RigidbodyConstraints.FreezePositionY;
-		rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
+		rigidbody.constraints |= RigidbodyConstraints.FreezeRotation;
 	}
 
     //隐藏躲进床里，柜子里和烤箱里   

@@ -206,14 +206,19 @@ public class Monster : MonoBehaviour {
 	
 	/// <summary>
 	/// Skips forward while a gallery is already held by another creature, and also steps past
-	/// MONITOR if the camera is there. If every remaining room fails the loop keeps stepping, and a
-	/// non-angry monkey pinned at its last index never leaves.
+	/// MONITOR if the camera is there. When the index cannot move on (a non-angry monkey pinned at
+	/// its last room) the creature stays in the room it was in.
 	/// </summary>
 	protected virtual void checkIsGalleryAndOk() {
 		while ((currentRoomType == RoomType.GALLERY_17 ||
 			currentRoomType == RoomType.GALLERY_19 )
 				&& Instance<MonsterController>.instance.isHasMonsterAtGallery(currentRoomType, monsterType)) {
+			int pinnedIndex = indexOfPath;
 			getNextIndex();
+			if (indexOfPath == pinnedIndex) {
+				currentRoomType = preRoomType;
+				return;
+			}
 			currentRoomType = (RoomType)currentPath[indexOfPath];
 			
 			if (currentRoomType == RoomType.MONITOR 

@@ -260,6 +260,7 @@ public class MyButton : UIWidget
             textureAdaptScale(guiTexture);
             normalTexture = guiTexture.texture;
             normalPixelInset = guiTexture.pixelInset;
+            normalScale = transform.localScale;
             // The pressed inset is the normal inset moved vertically by offset pixels.
             activatedPixelInset = new Rect(normalPixelInset.x, normalPixelInset.y + offset, normalPixelInset.width, normalPixelInset.height);
             isInit = true;
@@ -388,7 +389,6 @@ public class MyButton : UIWidget
                 animation.Stop();
             }
         }
-        normalScale = transform.localScale;
         {
             // While a second or third texture is set, setNormal keeps the shown picture and inset.
             if (secondTexture == null && thirdTexture == null)

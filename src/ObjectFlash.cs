@@ -54,7 +54,8 @@ public class ObjectFlash : MonoBehaviour
 
 	public void onEndFlash()
 	{
-		// Flashing keeps running after this, but the renderers are no longer using flashMat.
+		// Flashing stops, so a later startFlash hands flashMat to the renderers again.
+		isFlashing = false;
 		flashMat.color=sharedMat.color;
 		for(int i=0;i<flashRenders.Length;i++)
 		{

@@ -94,7 +94,10 @@ public class UIMonitor : UIBase
     public void OnDestroy()
     {
         // Clears the static reference so refreshBattery sees no monitor afterwards.
-        instance = null;
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 
     // build prefab
@@ -318,7 +321,7 @@ public class UIMonitor : UIBase
 
             // Heights land between 0.083 and 0.083 + 319 / 480, about 0.748.
             uiGetter.imgSnowFlake_2.transform.position = new Vector3(uiGetter.imgSnowFlake_2.transform.position.x, 0.083f + UnityEngine.Random.Range(0, 320) / 480f, uiGetter.imgSnowFlake_2.transform.position.z);
-            uiGetter.imgSnowFlake_3.transform.position = new Vector3(uiGetter.imgSnowFlake_2.transform.position.x, 0.083f + UnityEngine.Random.Range(0, 320) / 480f, uiGetter.imgSnowFlake_2.transform.position.z);
+            uiGetter.imgSnowFlake_3.transform.position = new Vector3(uiGetter.imgSnowFlake_3.transform.position.x, 0.083f + UnityEngine.Random.Range(0, 320) / 480f, uiGetter.imgSnowFlake_3.transform.position.z);
         }
 
         // change texture

@@ -54,11 +54,14 @@ public class UIPause : UIBase
 	}
 	
 	/// <summary>
-	/// Clears the static reference on any destroy, even when this object is the ignored duplicate.
+	/// Clears the static reference when the registered instance is destroyed.
 	/// </summary>
 	public void OnDestroy()
 	{
-		instance = null;
+		if (instance == this)
+		{
+			instance = null;
+		}
 	}
 
 	protected override void internalCreateUI ()

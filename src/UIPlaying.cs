@@ -34,8 +34,7 @@ public class UIPlaying : UIBase {
 
 	public void Awake()
 	{
-		// A second copy only logs and keeps the first as instance; OnDestroy on any copy still
-		// clears the field.
+		// A second copy only logs and keeps the first as instance.
 		if(instance != null && instance != this)
 		{
 			Debug.LogWarning(instance.name + " instance should be singleton!");
@@ -47,7 +46,10 @@ public class UIPlaying : UIBase {
 
 	public void OnDestroy()
 	{
-		instance = null;
+		if(instance == this)
+		{
+			instance = null;
+		}
 	}
 
 	protected override void internalCreateUI()
@@ -580,8 +582,7 @@ public class UIPlaying : UIBase {
 					{
 						MyButton btn = getPropertyBtn(GameController.propertys[i]);
 						btn.transform.position = MathHelper.convertPixelPosToTransformPos(MathHelper.convertTransformPosToPixelPos(
-								getPropertyBtn(GameController.propertys[i + 1]).transform.position) - new Vector2(190.27486f, 
-										MathHelper.convertTransformPosToPixelPos(uiGetter.ojPropsGroup.transform.position).y), btn.transform.position.z);
+								getPropertyBtn(GameController.propertys[i + 1]).transform.position) - new Vector2(190.27486f, 0), btn.transform.position.z);
 					
 						MyText txt = getPropertyCountText(GameController.propertys[i]);
 						txt.transform.position = MathHelper.setOffsetXYZ(btn.transform.position, xOffestCount, yOffestCount, 0.1f);
@@ -608,8 +609,7 @@ public class UIPlaying : UIBase {
 				{
 					MyButton btn = getPropertyBtn(GameController.propertys[i]);
 					btn.transform.position = MathHelper.convertPixelPosToTransformPos(MathHelper.convertTransformPosToPixelPos(
-						                 	getPropertyBtn(GameController.propertys[i + 1]).transform.position) - new Vector2(190.27486f, 
-						               		MathHelper.convertTransformPosToPixelPos(uiGetter.ojPropsGroup.transform.position).y), btn.transform.position.z);
+						                 	getPropertyBtn(GameController.propertys[i + 1]).transform.position) - new Vector2(190.27486f, 0), btn.transform.position.z);
 					
 					MyText txt = getPropertyCountText(GameController.propertys[i]);
 					txt.transform.position = MathHelper.setOffsetXYZ(btn.transform.position, xOffestCount, yOffestCount, 0.1f);

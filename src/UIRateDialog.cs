@@ -22,7 +22,10 @@ public class UIRateDialog : UIBase {
 
 	public void OnDestroy()
 	{
-		instance = null;
+		if(instance == this)
+		{
+			instance = null;
+		}
 	}
 
 	protected override void internalCreateUI()

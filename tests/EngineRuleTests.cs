@@ -79,6 +79,8 @@ public class EngineRuleTests : NightTest
 		flash.onEndFlash();
 		Assert.Equal("Default-Material", renderer.sharedMaterial.name);
 		Assert.Equal(Color.white, renderer.sharedMaterial.color);
+		flash.startFlash();
+		Assert.EndsWith("_m_clone", renderer.sharedMaterial.name);
 	}
 
 	[Fact]

@@ -117,6 +117,21 @@ public class MonsterTests : NightTest
 	}
 
 	[Fact]
+	public void ACalmMonkeyWaitsForTheOccupiedGalleryAtTheEndOfItsPath()
+	{
+		play();
+		Monkey monkey = monsters.monkey;
+		monkey.firstPath = new int[] { 5, 17 };
+		monkey.init();
+		monsters.girl.currentRoomType = RoomType.GALLERY_17;
+		monkey.moveToNextRoom();
+		Assert.Equal(RoomType.CLOTHE, monkey.currentRoomType);
+		monsters.girl.currentRoomType = RoomType.GALLERY_18;
+		monkey.moveToNextRoom();
+		Assert.Equal(RoomType.GALLERY_17, monkey.currentRoomType);
+	}
+
+	[Fact]
 	public void TheRabbitMayNotShareTheNoHeadMansRoom()
 	{
 		play();

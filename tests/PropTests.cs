@@ -38,6 +38,30 @@ public class PropTests : NightTest
 		Assert.Equal(arrow.activatedTexture, arrow.guiTexture.texture);
 	}
 
+	void dragTrayFarLeft()
+	{
+		play();
+		openTray();
+		device.drag(new Vector2(500, 40), new Vector2(250, 40), 0.5f);
+		foreach (Property property in GameController.propertys)
+		{
+			Assert.Equal(UIPlaying.instance.uiGetter.ojPropsGroup.transform.position.y, button(property).transform.position.y, 3);
+		}
+	}
+
+	[Fact]
+	public void ATrayDraggedTooFarLeftSnapsBackInItsRow()
+	{
+		own(Property.KEY);
+		own(Property.DOLL);
+		dragTrayFarLeft();
+		own(Property.BANANA);
+		own(Property.PHONE);
+		PlayerPrefs.Save();
+		restart();
+		dragTrayFarLeft();
+	}
+
 	[Fact]
 	public void TheDollAndTheBananaAreLeftWhereThePlayerStands()
 	{

@@ -26,6 +26,19 @@ public class WidgetTests : NightTest
 	}
 
 	[Fact]
+	public void AScaledButtonShrinksWhilePressedAndGetsItsSizeBack()
+	{
+		play();
+		MyButton options = UIPlaying.instance.uiGetter.btnOptions;
+		Vector3 size = options.transform.localScale;
+		options.activedType = ButtonActivedType.ChangeScale;
+		options.setState(ButtonState.Pressed);
+		Assert.Equal(options.activedScale, options.transform.localScale);
+		options.setState(ButtonState.Normal);
+		Assert.Equal(size, options.transform.localScale);
+	}
+
+	[Fact]
 	public void AMultiTouchButtonLocksItsFingerUntilItLifts()
 	{
 		play();
