@@ -15,8 +15,7 @@ public class MainCamera : Instance<MainCamera>
 	bool[] isTouchUseFlags = new bool[10];
 	Vector2 preTouchPos;
 	/// <summary>
-	/// Per-call cap in degrees on one rotation step. init and exitMaze also use it as the far clip
-	/// plane.
+	/// Per-call cap in degrees on one rotation step.
 	/// </summary>
 	const float maxDeltaAngle = 10.0f;
 	int fingerIdLR;
@@ -216,9 +215,9 @@ public class MainCamera : Instance<MainCamera>
 					{
 						if (Input.mousePosition.y < 72*MyScreen.screenScale.y)
 						{
-							Vector2 deltaPos = Input.mousePosition;
-							Vector2 deltaTouchPos = deltaPos - preTouchPos;
-							preTouchPos = deltaPos;
+							Vector2 newPos = Input.mousePosition;
+							Vector2 deltaTouchPos = newPos - preTouchPos;
+							preTouchPos = newPos;
 
 							// The drag delta is tripled before it moves the props.
 							UIPlaying.instance.moveProps(deltaTouchPos*3);
@@ -257,9 +256,9 @@ public class MainCamera : Instance<MainCamera>
 								if (touch.position.y < 72*MyScreen.screenScale.y)
 								{
 									
-									Vector2 deltaPos = touch.position;
-									Vector2 deltaTouchPos = deltaPos - preTouchPos;
-									preTouchPos = deltaPos;
+									Vector2 newPos = touch.position;
+									Vector2 deltaTouchPos = newPos - preTouchPos;
+									preTouchPos = newPos;
 										
 									UIPlaying.instance.moveProps(deltaTouchPos*3);
 								}
@@ -300,10 +299,10 @@ public class MainCamera : Instance<MainCamera>
 		}
 		
 		float mDistanceX, mDistanceZ;
-		Vector2 vector = mJoystick.getDistance();
+		Vector2 distance = mJoystick.getDistance();
 		// The joystick offset is scaled and clamped to ±90. Multiplying by 0.0111 (about 1/90) and
 		// by 2 gives about 2 units per second at full tilt, along the camera's facing.
-		mDistanceX = vector.x * mJoystick.inverseScale * 1.5f;
+		mDistanceX = distance.x * mJoystick.inverseScale * 1.5f;
 		mDistanceZ = mJoystick.getDistance().y * mJoystick.inverseScale *1.5f;
 		mDistanceX = Mathf.Clamp(mDistanceX, -90, 90);
 		mDistanceZ = Mathf.Clamp (mDistanceZ, -90, 90);
@@ -381,9 +380,9 @@ public class MainCamera : Instance<MainCamera>
 						}
 						else
 						{
-	                        Vector2 deltaPos = touch.position;
-							updateRotate(deltaPos - preTouchPosList[touch.fingerId]);
-	                        preTouchPosList[touch.fingerId] = deltaPos;
+	                        Vector2 newPos = touch.position;
+							updateRotate(newPos - preTouchPosList[touch.fingerId]);
+	                        preTouchPosList[touch.fingerId] = newPos;
 						}
                     }
                     
@@ -419,9 +418,9 @@ public class MainCamera : Instance<MainCamera>
             }
             else if (Input.GetMouseButton(1))
             {
-                Vector2 deltaPos = Input.mousePosition;
-                Vector2 deltaTouchPos = deltaPos - preTouchPos;
-                preTouchPos = deltaPos;
+                Vector2 newPos = Input.mousePosition;
+                Vector2 deltaTouchPos = newPos - preTouchPos;
+                preTouchPos = newPos;
 
                 updateRotate(deltaTouchPos);
             }
@@ -639,7 +638,7 @@ public class MainCamera : Instance<MainCamera>
 		currentRoomType = Global.cameraRoomType_Born[TimeController.currentDay-1];
 		if (TimeController.currentDay != 4)
 		{
-			camera.farClipPlane = maxDeltaAngle;
+			camera.farClipPlane = 10.0f;
 		}
 		else
 		{
@@ -668,7 +667,7 @@ public class MainCamera : Instance<MainCamera>
 
 		if (rabbit != null)
 		{
-			rabbit.gameObject.SetActiveRecursively(false);
+			rabbit.SetActiveRecursively(false);
 		}
 		if (TimeController.currentDay == 1)
 		{
@@ -696,14 +695,14 @@ public class MainCamera : Instance<MainCamera>
 			Mask.transform.parent = transform.parent;
 		}
 		
-		Mask.gameObject.SetActiveRecursively(true);
+		Mask.SetActiveRecursively(true);
 	}
 
 	public void getOffMask()
 	{
 		if (Mask != null)
 		{
-			Mask.gameObject.SetActiveRecursively(false);
+			Mask.SetActiveRecursively(false);
 		}
 	}
 
@@ -840,7 +839,7 @@ public class MainCamera : Instance<MainCamera>
     //退出迷宫
 	public void exitMaze()
 	{
-        camera.farClipPlane = maxDeltaAngle;
+        camera.farClipPlane = 10.0f;
 		isInMaze = false;
         myTransform.position = Global.exitMazePosition;
 		transCameraRotation.position = Global.exitMazePosition;
