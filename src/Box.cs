@@ -67,7 +67,7 @@ public class Box : ClickableObject {
         // The hint shows once, on day two, when the camera is within clickable distance in the
         // monitor room.
         if (TimeController.currentDay == 2 && !Instance<TutorialController>.instance.isOpenCupboard
-            && Vector3.SqrMagnitude ((Instance<MainCamera>.instance.transform.position - originPosition))
+            && Vector3.SqrMagnitude (Instance<MainCamera>.instance.transform.position - originPosition)
             < clickableDistance * clickableDistance
             && Instance<MainCamera>.instance.currentRoomType == RoomType.MONITOR) {
             Instance<TutorialController>.instance.isOpenCupboard = true;

@@ -52,7 +52,7 @@ public class Diary : MonoBehaviour {
 		}
 		isChangeZPos = true;
 		imgDiary.transform.position = MathHelper.setZ(imgDiary.transform.position, DiaryAtFront + UIPause.instance.uiDepth);
-		textDiary.transform.position = MathHelper.setZ(textDiary.transform.position, 0.90000004f + UIPause.instance.uiDepth);
+		textDiary.transform.position = MathHelper.setZ(textDiary.transform.position, DiaryAtFront + 0.1f + UIPause.instance.uiDepth);
 	}
  
 	/// <summary>

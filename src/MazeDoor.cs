@@ -141,29 +141,25 @@ public class MazeDoor : Door
 				// The door counts as crossed once the camera is 0.5 units past it along the axis
 				// the maze yaw and door side face.
 				if (Mathf.Abs (0.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.z < this.transform.position.z - 0.5f)
+					if (transformCamera.position.z < this.transform.position.z - 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 
 				} else if (Mathf.Abs (90.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.x < this.transform.position.x - 0.5f)
+					if (transformCamera.position.x < this.transform.position.x - 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 
 				} else if (Mathf.Abs (180.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.z > this.transform.position.z + 0.5f)
+					if (transformCamera.position.z > this.transform.position.z + 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 
 				} else if (Mathf.Abs (270.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.x > this.transform.position.x + 0.5f)
+					if (transformCamera.position.x > this.transform.position.x + 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
@@ -171,29 +167,25 @@ public class MazeDoor : Door
 				break;
 			case Location.FORWARD:
 				if (Mathf.Abs (0.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.x < this.transform.position.x - 0.5f)
+					if (transformCamera.position.x < this.transform.position.x - 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 
 				} else if (Mathf.Abs (90.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.z > this.transform.position.z + 0.5f)
+					if (transformCamera.position.z > this.transform.position.z + 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 
 				} else if (Mathf.Abs (180.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.x > this.transform.position.x + 0.5f)
+					if (transformCamera.position.x > this.transform.position.x + 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 
 				} else if (Mathf.Abs (270.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.z < this.transform.position.z - 0.5f)
+					if (transformCamera.position.z < this.transform.position.z - 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
@@ -201,29 +193,25 @@ public class MazeDoor : Door
 				break;
 			case Location.RIGHT:
 				if (Mathf.Abs (0.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.z > this.transform.position.z + 0.5f)
+					if (transformCamera.position.z > this.transform.position.z + 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 
 				} else if (Mathf.Abs (90.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.x > this.transform.position.x + 0.5f)
+					if (transformCamera.position.x > this.transform.position.x + 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 				}
 				else if (Mathf.Abs (180.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.z < this.transform.position.z - 0.5f)
+					if (transformCamera.position.z < this.transform.position.z - 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();
 
 				} else if (Mathf.Abs (270.0f - Instance<MazeController>.instance.getEulerAnglesY ()) < 1.0f) {
-					Vector3 cameraPosition=transformCamera.position;
-					if (cameraPosition.x < this.transform.position.x - 0.5f)
+					if (transformCamera.position.x < this.transform.position.x - 0.5f)
 						crossDoor ();
 					else
 						checkDistance ();

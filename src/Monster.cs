@@ -246,22 +246,22 @@ public class Monster : MonoBehaviour {
 		case MonsterType.RABBIT:
 			transform.position = Global.rabbitPositionInRoom[isRoomHaveCamera(currentRoomType)];
 			transform.eulerAngles = Global.rabbitRotationInRoom[isRoomHaveCamera(currentRoomType)];
-			animation.Play(Global.rabbitAnimationName[isRoomHaveCamera(currentRoomType)].ToString());
+			animation.Play(Global.rabbitAnimationName[isRoomHaveCamera(currentRoomType)]);
 		    break;
 		case MonsterType.MONKEY:
 			transform.position = Global.monkeyPositionInRoom[isRoomHaveCamera(currentRoomType)];
 			transform.eulerAngles = Global.monkeyRotationInRoom[isRoomHaveCamera(currentRoomType)];
-			animation.Play(Global.monkeyAnimationName[isRoomHaveCamera(currentRoomType)].ToString());
+			animation.Play(Global.monkeyAnimationName[isRoomHaveCamera(currentRoomType)]);
 		    break;
 		case MonsterType.CLOWN:
 			transform.position = Global.clownPositionInRoom[isRoomHaveCamera(currentRoomType)];
 			transform.eulerAngles = Global.clownRotationInRoom[isRoomHaveCamera(currentRoomType)];
-			animation.Play(Global.clownAnimationName[isRoomHaveCamera(currentRoomType)].ToString());
+			animation.Play(Global.clownAnimationName[isRoomHaveCamera(currentRoomType)]);
 		    break;
 		case MonsterType .GIRL:
 			transform.position = Global.girlPositionInRoom[isRoomHaveCamera(currentRoomType)];
 			transform.eulerAngles = Global.girlRotationInRoom[isRoomHaveCamera(currentRoomType)];
-			animation.Play(Global.girlAnimationName[isRoomHaveCamera(currentRoomType)].ToString());
+			animation.Play(Global.girlAnimationName[isRoomHaveCamera(currentRoomType)]);
 		    break;
 		// Reached only for a type outside the four handled cases, so the clown check inside never
 		// matches here.
