@@ -282,14 +282,15 @@ public class UIMonitor : UIBase
             showDot(Instance<TimeController>.instance.map.transform.position, false, iDots++);
         }
 
-        // Only one of props 1 and 2 is marked; prop 2 appears only when prop 1 is hidden or used.
-        if (Instance<GameStateController>.instance.ojPropList[1].gameObject.active == true && Instance<GameStateController>.instance.ojPropList[1].state != State.USED)
+        // Only one of the doll and the banana is marked; the banana appears only when the doll is
+        // hidden or used.
+        if (Instance<GameStateController>.instance.ojPropList[(int)Property.DOLL].gameObject.active == true && Instance<GameStateController>.instance.ojPropList[(int)Property.DOLL].state != State.USED)
         {
-            showDot(Instance<GameStateController>.instance.ojPropList[1].transform.position, false, iDots++);
+            showDot(Instance<GameStateController>.instance.ojPropList[(int)Property.DOLL].transform.position, false, iDots++);
         }
-        else if (Instance<GameStateController>.instance.ojPropList[2].gameObject.active == true && Instance<GameStateController>.instance.ojPropList[2].state != State.USED)
+        else if (Instance<GameStateController>.instance.ojPropList[(int)Property.BANANA].gameObject.active == true && Instance<GameStateController>.instance.ojPropList[(int)Property.BANANA].state != State.USED)
         {
-            showDot(Instance<GameStateController>.instance.ojPropList[2].transform.position, false, iDots++);
+            showDot(Instance<GameStateController>.instance.ojPropList[(int)Property.BANANA].transform.position, false, iDots++);
         }
 
         // dotIndex is not read for the player marker.

@@ -92,7 +92,7 @@ public class UIPlaying : UIBase {
 			Instance<TutorialController>.instance.refeshDayOneTips();
 			hideBrightness();
 		}
-		else if(bt == uiGetter.btnProps[0]) // 密码道具
+		else if(bt == uiGetter.btnProps[(int)Property.KEY]) // 密码道具
 		{
 			if(!checkIsCanUseProp(Property.KEY))
 				return;
@@ -120,23 +120,23 @@ public class UIPlaying : UIBase {
 				}
 			}
 		}
-		else if(bt == uiGetter.btnProps[1]) // 玩偶道具
+		else if(bt == uiGetter.btnProps[(int)Property.DOLL]) // 玩偶道具
 		{
 			if(!checkIsCanUseProp(Property.DOLL))
 				return;
 
 			reduceOnePorp(Property.DOLL);
-			Instance<GameStateController>.instance.ojPropList[1].work();
+			Instance<GameStateController>.instance.ojPropList[(int)Property.DOLL].work();
 		}
-		else if(bt == uiGetter.btnProps[2]) // 香蕉道具
+		else if(bt == uiGetter.btnProps[(int)Property.BANANA]) // 香蕉道具
 		{
 			if(!checkIsCanUseProp(Property.BANANA))
 				return;
 
 			reduceOnePorp(Property.BANANA);
-			Instance<GameStateController>.instance.ojPropList[2].work();
+			Instance<GameStateController>.instance.ojPropList[(int)Property.BANANA].work();
 		}
-		else if(bt == uiGetter.btnProps[3]) // 手机道具
+		else if(bt == uiGetter.btnProps[(int)Property.PHONE]) // 手机道具
 		{
 			if(!checkIsCanUseProp(Property.PHONE))
 				return;
@@ -149,7 +149,7 @@ public class UIPlaying : UIBase {
 				Instance<MainCamera>.instance.stateMachine.changeState(MainCameraStateWatchMonitor.getInstance());
 			}
 		}
-		else if(bt == uiGetter.btnProps[4]) // 面具道具
+		else if(bt == uiGetter.btnProps[(int)Property.MASK]) // 面具道具
 		{
 			if(!checkIsCanUseProp(Property.MASK))
 				return;
@@ -170,7 +170,7 @@ public class UIPlaying : UIBase {
 				Instance<MainCamera>.instance.stateMachine.changeState(MainCameraStateIdle.getInstance());
 			}
 		}
-		else if(bt == uiGetter.btnProps[5]) // 遥控器道具
+		else if(bt == uiGetter.btnProps[(int)Property.REMOTECONTROL]) // 遥控器道具
 		{
 			if(!checkIsCanUseProp(Property.REMOTECONTROL))
 				return;
@@ -182,7 +182,7 @@ public class UIPlaying : UIBase {
 			Instance<TutorialController>.instance.getTutorial(TutorialType.LIFTNOTICE);
 			Instance<TutorialController>.instance.hideTutorial(3);
 		}
-		else if(bt == uiGetter.btnProps[6]) // cd道具
+		else if(bt == uiGetter.btnProps[(int)Property.CD]) // cd道具
 		{
 			if(!checkIsCanUseProp(Property.CD))
 				return;
@@ -648,7 +648,7 @@ public class UIPlaying : UIBase {
 	public void onCDWork()
 	{
 		reduceOnePorp(Property.CD);
-		Instance<GameStateController>.instance.ojPropList[6].work(); 
+		Instance<GameStateController>.instance.ojPropList[(int)Property.CD].work(); 
 		Instance<AudioController>.instance.play(AudioType.RAIDO);
 	}
 
